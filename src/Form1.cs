@@ -17,6 +17,12 @@ namespace Chess_Knights
 		private Label statusLabel;
 		private Point TwoMove;
 
+		public Form1()
+		{
+			InitializeComponent();
+			this.XList = new ArrayList();
+		}
+
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager (typeof(Form1));
@@ -172,6 +178,37 @@ namespace Chess_Knights
 			this.undoButton.Enabled = false;
 
 			this.LastMove = this.TwoMove;
+
+			this.chessPanel.Invalidate();
+
+			this.statusLabel.Text = String.Format("You've done {0} out of 64.", XList.Count);
+		}
+
+		private void chessPanel_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			Point square = new Point(e.X / 48, e.Y / 48);
+			int dx = Math.Abs(square.X - this.LastMove.X), dy = Math.Abs(square.Y - this.LastMove.Y);
+
+			// Off the board, or after the first move a visited square or one that is not a knight's move
+			if( square.X > 7 || square.Y > 7 || (XList.Count > 0 && (XList.IndexOf(square) != -1 || dx * dy != 2)) )
+				return;
+
+			this.TwoMove = this.LastMove;
+			this.LastMove = square;
+			XList.Add(square);
+
+			this.undoButton.Enabled = true;
+
+			this.chessPanel.Invalidate();
+
+			this.statusLabel.Text = String.Format("You've done {0} out of 64.", XList.Count);
+		}
+
+		private void resetButton_Click(object sender, System.EventArgs e)
+		{
+			XList.Clear();
+
+			this.undoButton.Enabled = false;
 
 			this.chessPanel.Invalidate();
 
