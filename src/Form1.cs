@@ -143,7 +143,8 @@ namespace Chess_Knights
 						tempColor = Color.White;
 				}
 
-				g.FillRectangle(new SolidBrush(tempColor),x*48,y*48,48,48);
+				using( SolidBrush brush = new SolidBrush(tempColor) )
+					g.FillRectangle(brush,x*48,y*48,48,48);
 
 				// ArrayList.IndexOf compares Points by value, so a new Point finds a stored
 				// square.
@@ -152,13 +153,19 @@ namespace Chess_Knights
 					// The Last Move
 					if(XList.IndexOf(new Point(x, y)) == XList.Count-1 )
 					{
-						g.DrawLine( new Pen(Color.Red, 4), x*48, y*48, x*48+48, y*48+48);
-						g.DrawLine( new Pen(Color.Red, 4), x*48+48, y*48, x*48, y*48+48);
+						using( Pen pen = new Pen(Color.Red, 4) )
+						{
+							g.DrawLine( pen, x*48, y*48, x*48+48, y*48+48);
+							g.DrawLine( pen, x*48+48, y*48, x*48, y*48+48);
+						}
 					}
 					else
 					{
-						g.DrawLine( new Pen(((tempColor == Color.White)?Color.Black:Color.White), 4), x*48, y*48, x*48+48, y*48+48);
-						g.DrawLine( new Pen(((tempColor == Color.White)?Color.Black:Color.White), 4), x*48+48, y*48, x*48, y*48+48);
+						using( Pen pen = new Pen(((tempColor == Color.White)?Color.Black:Color.White), 4) )
+						{
+							g.DrawLine( pen, x*48, y*48, x*48+48, y*48+48);
+							g.DrawLine( pen, x*48+48, y*48, x*48, y*48+48);
+						}
 						
 					}
 				}
